@@ -1,0 +1,7 @@
+public interface Runable
+{
+    /// <summary>
+    /// Interface for everything that can be called
+    /// </summary>
+    void run();
+}

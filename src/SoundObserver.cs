@@ -1,0 +1,7 @@
+public interface SoundObserver
+{
+    /// <summary>
+    /// Interface for Entities that play sounds
+    /// </summary>
+    void soundNotify();
+}
