@@ -73,6 +73,7 @@ public class FireScript : MonoBehaviour {
 				Quaternion rotation=transform.rotation;
 				
 				Rigidbody newrb  = (Rigidbody) Instantiate (spawnPrefap, transform.position, rotation);
+				newrb.velocity=newrb.transform.TransformDirection(new Vector3(0,0,projectileSpeed));
 				
 			
 				// Collisions with the shooter are ignored before the bullet takes part in any
@@ -139,6 +140,7 @@ public class FireScript : MonoBehaviour {
 				Quaternion rotation=transform.rotation;
 				
 				Rigidbody newrb  = (Rigidbody) Instantiate (spawnPrefap, transform.position, rotation);
+				newrb.velocity=newrb.transform.TransformDirection(new Vector3(0,0,projectileSpeed));
 				
 			
 				foreach(Collider collider in ignoreCollider)

@@ -12,6 +12,7 @@ public class FirstSoundBox : SoundBox {
 		fade = cameraFate.GetComponent<CameraFade> ();
 		// The screen stays covered in formColor until the last sound has finished.
 		fade.SetScreenOverlayColor (formColor);
+		((Runable)this).run ();
 	}
 
 	public override void soundNotify ()
