@@ -225,8 +225,8 @@ public static class Scenes {
 		Box (backdoor, 0.5f, 3, 10, true);
 		GameObject crate = Make ("Crate", -17, 0.5f, 6);
 		Box (crate, 1, 1, 1, false);
-		GameObject guard = Enemy ("Guard", -20, 4, "AIPahtFollower", "AICloseAttack", 4);
-		GameObject[] notes = { Make ("GuardNote1", -18, 1, 4), Make ("GuardNote2", -24, 1, 4) };
+		GameObject guard = Enemy ("Guard", -22, 4, "AIPahtFollower", "AICloseAttack", 4);
+		GameObject[] notes = { Make ("GuardNote1", -20, 1, 4), Make ("GuardNote2", -26, 1, 4) };
 		foreach (GameObject note in notes)
 			note.AddComponent<PahtNote> ().gizmo = "note.png";
 		guard.GetComponent<AIPahtFollower> ().notes = notes;
@@ -235,7 +235,7 @@ public static class Scenes {
 		Box (platform, 3, 1, 3, false);
 		IntroMover lift = platform.AddComponent<IntroMover> ();
 		lift.movePoints = new GameObject[] { Make ("PlatformWait", -40, -0.5f, 0), Make ("PlatformOut", -40, -0.5f, -6), Make ("PlatformBack", -40, -0.5f, 0) };
-		lift.dorationons = new float[] { 8, 4, 4 };
+		lift.dorationons = new float[] { 12, 4, 4 };
 		GameObject ride = Child (platform, "PlatformRide", 0, 1.5f, 0);
 		ride.layer = LayerMask.NameToLayer ("Ignore Raycast");
 		Box (ride, 3, 2, 3, true);
@@ -247,23 +247,21 @@ public static class Scenes {
 		skip.demoRunable = menuLoader;
 		skip.infoTexture = new Texture ("info");
 		skip.showdouration = 3;
+		GameObject shooter = Enemy ("Shooter", -28, 6, "AIRandomTurn", "AIShoot", 7);
+		shooter.GetComponent<AIShoot> ().spawnPrefap = corn;
+		shooter.GetComponent<AIShoot> ().shootDelay = 1;
+		shooter.AddComponent<AIDialog> ().icon = new Texture2D ("question");
 		GameObject checkpoint = Make ("Checkpoint", -16, 1, 0);
 		Box (checkpoint, 1, 4, 10, true);
 		SpownPoint spown = checkpoint.AddComponent<SpownPoint> ();
 		spown.destroyList = new GameObject[] { crate };
 		spown.activateEnemys = new GameObject[] { guard };
-		spown.activateObjects = new GameObject[] { platform };
 		spown.runObjects = new GameObject[] { skipObject };
 		spown.backdoor = backdoor;
-		lift.enabled = false;
 
-		// The other enemies.
-		GameObject shooter = Enemy ("Shooter", -28, 6, "AIRandomTurn", "AIShoot", 7);
-		shooter.GetComponent<AIShoot> ().spawnPrefap = corn;
-		shooter.GetComponent<AIShoot> ().shootDelay = 1;
-		shooter.AddComponent<AIDialog> ().icon = new Texture2D ("question");
+		// The gas enemy.
 		GameObject gasser = Enemy ("Gasser", -34, 4, "AIFollower", "AIGasAttack", 4);
-		gasser.GetComponent<AIFollower> ().target = Make ("GasserPost", -34, 1, 8).transform;
+		gasser.GetComponent<AIFollower> ().target = Make ("GasserPost", -38, 1, 4).transform;
 		gasser.GetComponent<AIGasAttack> ().spawnPrefap = gas;
 		gasser.GetComponentInChildren<AIManager> ().gameObject.AddComponent<AITrigger> ();
 
@@ -307,6 +305,8 @@ public static class Scenes {
 		Win win = boss.AddComponent<Win> ();
 		win.energy = 5;
 		win.winscreen = new Texture ("winscreen");
+		win.enabled = false;
+		spown.activateObjects = new GameObject[] { boss };
 
 		// The demo's walk: along the path, through the teleporter, then round the arena.
 		float[] xs = { -4, -12, -20, -30, -44, -50, -66, -72, -76 };
