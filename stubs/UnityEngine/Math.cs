@@ -12,8 +12,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-
-		public override string ToString () { return "(" + x.ToString ("F2") + ", " + y.ToString ("F2") + ")"; }
 	}
 
 	public struct Vector3 {
@@ -25,8 +23,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this (x, y, 0) { }
-
 		public float this [int i] {
 			get { return i == 0 ? x : i == 1 ? y : z; }
 			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
@@ -35,7 +31,6 @@ namespace UnityEngine {
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
@@ -55,13 +50,9 @@ namespace UnityEngine {
 			return a + (b - a) * t;
 		}
 
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-
 		public static Vector3 Cross (Vector3 a, Vector3 b) {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
-
-		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -117,8 +108,6 @@ namespace UnityEngine {
 		public static Quaternion Euler (float x, float y, float z) {
 			return AngleAxis (y, Vector3.up) * AngleAxis (x, Vector3.right) * AngleAxis (z, Vector3.forward);
 		}
-
-		public static Quaternion Euler (Vector3 euler) { return Euler (euler.x, euler.y, euler.z); }
 
 		public Vector3 eulerAngles {
 			get {
@@ -187,8 +176,6 @@ namespace UnityEngine {
 			float m = Mathf.Sqrt (q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion (q.x / m, q.y / m, q.z / m, q.w / m);
 		}
-
-		public override string ToString () { return eulerAngles.ToString (); }
 	}
 
 	public struct Color {
@@ -240,7 +227,6 @@ namespace UnityEngine {
 			extents = size / 2;
 		}
 
-		public Vector3 size { get { return extents * 2; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
@@ -288,8 +274,6 @@ namespace UnityEngine {
 		public Vector3 point;
 		public float distance;
 		public Collider collider;
-
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Mathf {
@@ -308,8 +292,6 @@ namespace UnityEngine {
 	// Seeded, so a run of the start repeats itself.
 	public static class Random {
 		static System.Random random = new System.Random (1);
-
-		public static int seed { set { random = new System.Random (value); } }
 
 		public static int Range (int min, int max) { return max <= min ? min : random.Next (min, max); }
 

@@ -85,7 +85,6 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		float endTime = -1;
-		public AudioClip lastOneShot;
 
 		public bool isPlaying { get { return clip != null && Time.time < endTime; } }
 
@@ -93,7 +92,8 @@ namespace UnityEngine {
 
 		public void Stop () { endTime = -1; }
 
-		public void PlayOneShot (AudioClip clip) { lastOneShot = clip; }
+		// A one-shot sound does not change what isPlaying tells.
+		public void PlayOneShot (AudioClip clip) { }
 	}
 
 	public class Material : Object {

@@ -31,11 +31,6 @@ namespace UnityEngine {
 		public override int GetHashCode () { return base.GetHashCode (); }
 		public override string ToString () { return name; }
 
-		public static Object Instantiate (Object original) {
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate (original, source.transform.position, source.transform.rotation);
-		}
-
 		// Copies the object with its children and components; references inside the copied tree
 		// point at the copies.
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
@@ -111,8 +106,6 @@ namespace UnityEngine {
 		public bool activeSelf = true;
 		internal List<Component> components = new List<Component> ();
 		Transform ownTransform;
-
-		public GameObject () : this ("New Game Object") { }
 
 		public GameObject (string name) {
 			this.name = name;
@@ -205,7 +198,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public AudioSource audio { get { return gameObject.audio; } }
@@ -246,13 +238,9 @@ namespace UnityEngine {
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse (parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles {
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler (value); }
-		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		// Setting the parent keeps the world position and rotation.
 		public Transform parent {
@@ -274,7 +262,7 @@ namespace UnityEngine {
 				value.children.Add (this);
 		}
 
-		public void Rotate (Vector3 eulers) { localRotation = localRotation * Quaternion.Euler (eulers); }
+		public void Rotate (Vector3 eulers) { localRotation = localRotation * Quaternion.Euler (eulers.x, eulers.y, eulers.z); }
 
 		public void RotateAround (Vector3 point, Vector3 axis, float angle) {
 			Quaternion q = Quaternion.AngleAxis (angle, axis);

@@ -12,15 +12,6 @@ namespace UnityEngine {
 
 		public virtual Bounds bounds { get { return new Bounds (transform.position + center, Vector3.zero); } }
 
-		public Rigidbody attachedRigidbody {
-			get {
-				for (Transform t = transform; t != null; t = t.parent)
-					if (t.gameObject.rigidbody != null)
-						return t.gameObject.rigidbody;
-				return null;
-			}
-		}
-
 		// The body that moves this collider: a rigidbody or a character controller here or above.
 		internal Component body {
 			get {
