@@ -61,8 +61,16 @@ public class JobTests {
 		Assert.Equal (start.x - 1, hero.transform.position.x, 1);
 		Assert.Equal (start.z - 1, hero.transform.position.z, 1);
 		Assert.Equal (MausAndMove.anim.WALK, hero.correntAnim);
-		Input.SetAxis ("Horizontal", 0);
 		Input.SetAxis ("Vertical", 0);
+		Input.mousePosition = Camera.main.WorldToScreenPoint (new Vector3 (-10, 0, -1));
+		Engine.Frames (2);
+		Assert.Equal (270, hero.transform.eulerAngles.y, 0);
+		Assert.True (hero.animation.IsPlaying ("forward"));
+		Assert.Equal (1, hero.animation ["forward"].speed);
+		Input.SetAxis ("Horizontal", -1);
+		Engine.Frames (2);
+		Assert.Equal (-1, hero.animation ["forward"].speed);
+		Input.SetAxis ("Horizontal", 0);
 		Input.SetButton ("Jump", true);
 		Engine.Frames (10);
 		Assert.True (hero.transform.position.y > 1.5f);
