@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -54,7 +55,8 @@ namespace UnityEngine {
 				GUI.areas.Clear ();
 				Send (b, "OnGUI");
 			}
-			GUI.lines.Sort ((a, b) => b.Key.CompareTo (a.Key));
+			// Back to front, in drawing order within a depth.
+			GUI.lines = GUI.lines.OrderByDescending (line => line.Key).ToList ();
 			EndOfFrame ();
 		}
 
