@@ -168,7 +168,7 @@ namespace UnityEngine {
 
 		public static List<string> GuiLines () { return GUI.lines.ConvertAll (l => l.Value); }
 
-		public static void Send (GameObject go, string message, params object[] args) {
+		internal static void Send (GameObject go, string message, params object[] args) {
 			foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour> ())
 				Send (b, message, args);
 		}
