@@ -65,7 +65,7 @@ public static class Scenes {
 
 	static SoundAndText Caption (string name, string text, float length, int depth) {
 		GameObject go = Make (name, 0, 2, 0);
-		Sound (go, name, length);
+		Sound (go, null, 0);
 		SoundAndText caption = go.AddComponent<SoundAndText> ();
 		caption.text = text;
 		caption.sound = new AudioClip (name, length);
