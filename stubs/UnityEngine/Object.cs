@@ -29,7 +29,6 @@ namespace UnityEngine {
 
 		public override bool Equals (object other) { return ReferenceEquals (this, other); }
 		public override int GetHashCode () { return base.GetHashCode (); }
-		public override string ToString () { return name; }
 
 		// Copies the object with its children and components; references inside the copied tree
 		// point at the copies.
