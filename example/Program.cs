@@ -38,7 +38,7 @@ public static class Program {
 			case "objects":
 				foreach (GameObject go in Engine.objects)
 					if (go.activeInHierarchy)
-						Console.WriteLine ("  " + go.name + " " + go.transform.position + " screen " + Camera.main.WorldToScreenPoint (go.transform.position));
+						Console.WriteLine ("  " + go.name + " " + go.transform.position + " screen " + Camera.main.WorldToScreenPoint (go.transform.position) + Seen (go));
 				break;
 			case "gizmos":
 				foreach (string icon in Engine.DrawGizmos ())
@@ -53,5 +53,26 @@ public static class Program {
 				break;
 			}
 		}
+	}
+
+	// What a player sees and hears of an object: its facing, material, clip, sounds and light.
+	static string Seen (GameObject go) {
+		string seen = " facing " + go.transform.eulerAngles.y.ToString ("0");
+		Renderer renderer = go.GetComponent<Renderer> ();
+		if (renderer != null && !renderer.enabled)
+			seen += " hidden";
+		else if (renderer != null)
+			seen += renderer.sharedMaterial == null ? " material none" : " material " + renderer.sharedMaterial.name + " " + renderer.sharedMaterial.color;
+		Animation animation = go.GetComponent<Animation> ();
+		if (animation != null && animation.playing != null)
+			seen += " clip " + animation.playing;
+		AudioSource audio = go.GetComponent<AudioSource> ();
+		if (audio != null)
+			foreach (string sound in audio.playing)
+				seen += " sound " + sound;
+		Projector light = go.GetComponent<Projector> ();
+		if (light != null)
+			seen += light.enabled ? " light on" : " light off";
+		return seen;
 	}
 }

@@ -96,7 +96,7 @@ public static class Scenes {
 		mover.movePoints = new GameObject[] { Make ("MouseHold", 0, 0, 10), Make ("MousePoint1", 4, 0, 12), Make ("MousePoint2", 4, 0, 20) };
 		mover.dorationons = new float[] { 5, 1.5f, 2 };
 		mover.nextRunable = Loader ("LevelLoader", "level");
-		GameObject cam = MainCamera (0, 3, 0, mouse.transform.position);
+		GameObject cam = MainCamera (0, 3, 10, new Vector3 (0, 0, 11));
 		cam.AddComponent<IntroCammera> ().target = mouse.transform;
 		GameObject runner = Make ("Runner", 0, 0, 0);
 		runner.AddComponent<RunMover> ().mover = mouse;
@@ -172,10 +172,11 @@ public static class Scenes {
 		hero.tag = "Player";
 		hero.layer = LayerMask.NameToLayer ("Ignore Raycast");
 		hero.AddComponent<CharacterController> ();
-		Sound (hero, "steps", 0.5f);
+		Sound (hero, null, 0);
 		hero.AddComponent<Animation> ();
 		MausAndMove mam = hero.AddComponent<MausAndMove> ();
 		mam.invert = true;
+		mam.walkSound = new AudioClip ("steps", 0.5f);
 		PlayerGUI gui = hero.AddComponent<PlayerGUI> ();
 		gui.heart = new Texture ("heart");
 		gui.aim = new Texture ("aim-hint");
@@ -216,7 +217,7 @@ public static class Scenes {
 		GameObject heart = Make ("Heart", -8, 1, 0);
 		Box (heart, 1, 2, 1, true);
 		Sound (heart, null, 0);
-		Child (heart, "HeartModel", 0, 0, 0).AddComponent<SkinnedMeshRenderer> ();
+		Child (heart, "HeartModel", 0, 0, 0).AddComponent<SkinnedMeshRenderer> ().sharedMaterial = new Material ("heart");
 		heart.AddComponent<Health> ().sound = new AudioClip ("heart", 1);
 		Box (Make ("AimHint", -12, 1, 0), 1, 4, 10, true).gameObject.AddComponent<ShowAim> ();
 

@@ -70,6 +70,9 @@ namespace UnityEngine {
 		}
 
 		public bool IsPlaying (string name) { return name == current && Time.time - startTime < this [name].length; }
+
+		// The clip playing now, or null.
+		public string playing { get { return current != null && IsPlaying (current) ? current : null; } }
 	}
 
 	public class AudioClip : Object {
@@ -85,6 +88,7 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		float endTime = -1;
+		List<KeyValuePair<AudioClip, float>> oneShots = new List<KeyValuePair<AudioClip, float>> ();
 
 		public bool isPlaying { get { return clip != null && Time.time < endTime; } }
 
@@ -92,8 +96,21 @@ namespace UnityEngine {
 
 		public void Stop () { endTime = -1; }
 
-		// A one-shot sound does not change what isPlaying tells.
-		public void PlayOneShot (AudioClip clip) { }
+		// A one-shot sound is kept for its clip's length, but does not change what isPlaying tells.
+		public void PlayOneShot (AudioClip clip) { oneShots.Add (new KeyValuePair<AudioClip, float> (clip, Time.time + clip.length)); }
+
+		// The names of the sounds playing now: the clip, then the one-shot sounds.
+		public List<string> playing {
+			get {
+				List<string> names = new List<string> ();
+				if (isPlaying)
+					names.Add (clip.name);
+				oneShots.RemoveAll (shot => Time.time >= shot.Value);
+				foreach (KeyValuePair<AudioClip, float> shot in oneShots)
+					names.Add (shot.Key.name);
+				return names;
+			}
+		}
 	}
 
 	public class Material : Object {
