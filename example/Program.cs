@@ -62,7 +62,7 @@ public static class Program {
 		if (renderer != null && !renderer.enabled)
 			seen += " hidden";
 		else if (renderer != null)
-			seen += renderer.sharedMaterial == null ? " material none" : " material " + renderer.sharedMaterial.name + " " + renderer.sharedMaterial.color;
+			seen += " material " + renderer.sharedMaterial.name + " " + renderer.sharedMaterial.color;
 		Animation animation = go.GetComponent<Animation> ();
 		if (animation != null && animation.playing != null)
 			seen += " clip " + animation.playing;
