@@ -115,18 +115,21 @@ public static class Scenes {
 	}
 
 	static GameObject Enemy (string name, float x, float z, string normal, string attack, float sight) {
-		GameObject enemy = Make (name, x, 1, z);
+		// The pivot is at the feet, as the scripts' ground check and shots expect.
+		GameObject enemy = Make (name, x, 0, z);
 		enemy.layer = LayerMask.NameToLayer ("Enemy");
-		enemy.AddComponent<CapsuleCollider> ();
+		enemy.AddComponent<CapsuleCollider> ().center = Vector3.up;
 		enemy.AddComponent<Rigidbody> ();
 		enemy.AddComponent<Enemy> ().energy = 2;
-		Sound (enemy, "walk", 1);
+		Sound (enemy, null, 0);
 		Animation animation = enemy.AddComponent<Animation> ();
 		animation ["hit"].length = 0.5f;
 		animation ["attack"].length = 1;
-		enemy.AddComponent (typeof (AI).Assembly.GetType (normal));
-		((Behaviour)enemy.AddComponent (typeof (AI).Assembly.GetType (attack))).enabled = false;
-		GameObject eyes = Child (enemy, name + "Sight", 0, 0, 0);
+		AI walker = (AI)enemy.AddComponent (typeof (AI).Assembly.GetType (normal));
+		AI attacker = (AI)enemy.AddComponent (typeof (AI).Assembly.GetType (attack));
+		attacker.enabled = false;
+		walker.walkSound = attacker.walkSound = new AudioClip ("walk", 1);
+		GameObject eyes = Child (enemy, name + "Sight", 0, 1, 0);
 		eyes.layer = LayerMask.NameToLayer ("Ignore Raycast");
 		Sphere (eyes, sight, true);
 		AIManager manager = eyes.AddComponent<AIManager> ();
@@ -248,7 +251,7 @@ public static class Scenes {
 		skip.demoRunable = menuLoader;
 		skip.infoTexture = new Texture ("info");
 		skip.showdouration = 3;
-		GameObject shooter = Enemy ("Shooter", -28, 6, "AIRandomTurn", "AIShoot", 7);
+		GameObject shooter = Enemy ("Shooter", -28, 4, "AIRandomTurn", "AIShoot", 7);
 		shooter.GetComponent<AIShoot> ().spawnPrefap = corn;
 		shooter.GetComponent<AIShoot> ().shootDelay = 1;
 		shooter.AddComponent<AIDialog> ().icon = new Texture2D ("question");

@@ -23,7 +23,7 @@ public abstract class AI : MonoBehaviour {
     public bool pause = false;
 
 	// Use this for initialization
-	void Start () {
+	protected void Start () {
 	
         audio.clip = walkSound;
 	}
@@ -143,12 +143,12 @@ public abstract class AI : MonoBehaviour {
 		
 		distance=float.PositiveInfinity;
 		RaycastHit hit;	
-		int layer = LayerMask.NameToLayer("Enemy");
-		layer |= LayerMask.NameToLayer("Ignore Raycast");
+		int layer = 1 << LayerMask.NameToLayer("Enemy");
+		layer |= 1 << LayerMask.NameToLayer("Ignore Raycast");
 		Debug.DrawRay(transform.position+Vector3.up/2,-transform.up);
 		// The ray starts one unit above the pivot, so 1 is subtracted from the hit distance to
 		// measure from the pivot.
-		if(Physics.Raycast(transform.position+Vector3.up,-transform.up,out hit,formSurfaceToCenter,layer)){					
+		if(Physics.Raycast(transform.position+Vector3.up,-transform.up,out hit,formSurfaceToCenter,~layer)){					
 			distance=hit.distance;
 			distance-=1f;
            

@@ -8,6 +8,7 @@ public class AICloseAttack : AI {
 	
 	// Use this for initialization
 	void Start () {
+		base.Start ();
 		// Zero distance makes the enemy keep running until it actually touches the target.
 		minimalDistance = 0;
 		gizmo="attack_player.png";

@@ -20,12 +20,12 @@ public class AIDialog : MonoBehaviour {
 	void OnGUI(){
         if (showAIDialogs)
         {
-            // Viewport x is multiplied by the screen width, but y is used unscaled against a pixel
-            // offset.
+            // Viewport x is multiplied by the screen width; y is the enemy's screen point counted
+            // from the top, as the GUI counts.
             Vector3 position = Camera.main.WorldToViewportPoint(rigidbody.position);
-            Vector3 screenPos = Camera.main.WorldToScreenPoint(Camera.main.transform.position + (Vector3.forward * Camera.main.nearClipPlane));
+            Vector3 screenPos = Camera.main.WorldToScreenPoint(rigidbody.position);
             float screenY = Screen.height - screenPos.y;
-            position.y = position.y - screenY;
+            position.y = screenY;
 
             Rect area = new Rect(position.x * Screen.width, position.y, 32, 32);
             GUI.Label(area, icon);

@@ -6,6 +6,7 @@ public class AIFollower : AI {
 	
 	// Use this for initialization
 	void Start () {	
+		base.Start ();
 		
 	}
 	

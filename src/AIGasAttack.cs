@@ -7,6 +7,7 @@ public class AIGasAttack : AI {
 	
 	// Use this for initialization
 	void Start () {
+		base.Start ();
 		minimalDistance = 0;
 		gizmo="attack_player.png";
 	}

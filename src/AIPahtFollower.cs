@@ -8,6 +8,7 @@ public class AIPahtFollower : AI {
 
 	// Use this for initialization
 	void Start () {
+		base.Start ();
 		noteNr=startNoteNr;
 		gizmo="follo_notes.png";
 	}

@@ -19,6 +19,7 @@ public class AIRandomTurn : AI {
 
 	// Use this for initialization
 	void Start () {
+		base.Start ();
 		gizmo="find_player.png";
 	}
 	

@@ -16,6 +16,7 @@ public class AIShoot : AI {
 	
 	// Use this for initialization
 	void Start () {
+		base.Start ();
 		gizmo="attack_player.png";
 	}
 	

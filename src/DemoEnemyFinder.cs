@@ -6,6 +6,8 @@ public class DemoEnemyFinder : MonoBehaviour {
 	public GameObject enemy
 	{
 		get{
+			// Enemies destroyed while inside get no exit, so they are dropped here.
+			enemys.RemoveAll(e => e == null);
 			if(enemys.Count==0){
 				return null;
 			}

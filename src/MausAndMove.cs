@@ -150,7 +150,7 @@ public class MausAndMove : MonoBehaviour {
                     if(demoPos < demoNotes.Length-1){
                         demoPos++;
                     }else if(demoPos == demoNotes.Length-1){
-                        demoPos = demoNotes.Length-3;
+                        demoPos = Mathf.Max(demoNotes.Length-3, 0);
                     }
                 }
                 getDirektion(out hAxis, out vAxis,demoNotes[demoPos]);
@@ -234,9 +234,8 @@ public class MausAndMove : MonoBehaviour {
             {
                 //Animation
                 Vector3 fallen = Vector3.zero;
-                // While dead only gravity is applied; ySpeed is not scaled by deltaTime here,
-                // unlike the walking path.
-                fallen.y = ySpeed;
+                // While dead only gravity is applied.
+                fallen.y = ySpeed * Time.deltaTime;
                 controller.Move(fallen);
                 animate(correntAnim,0,0);
             }
@@ -350,7 +349,7 @@ public class MausAndMove : MonoBehaviour {
             {
                 //Animation
                 Vector3 fallen = Vector3.zero;
-                fallen.y = ySpeed;
+                fallen.y = ySpeed * Time.deltaTime;
                 controller.Move(fallen);
                 animate(correntAnim,0,0);
             }

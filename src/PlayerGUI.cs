@@ -75,11 +75,12 @@ public class PlayerGUI : GuiTools {
     public void addHealth(int points)
     {
         // Health is capped at startEnergy; e.g. energy 9 plus 3 with startEnergy 10 gives 10.
+        // While dying (the -1000 marker) none is added, so no second reset starts.
         if (energy + points > startEnergy)
         {
             energy = startEnergy;
         }
-        else
+        else if (energy > 0)
         {
             energy += points;
         }
@@ -112,7 +113,7 @@ public class PlayerGUI : GuiTools {
         {
             if (showMove || showAim) 
             {
-                GUILayout.BeginArea(positionAbsulute);
+                GUILayout.BeginArea(new Rect(0, 0, Screen.width, Screen.height));
                 if (showMove)
                 {
                     GUI.Label(complite4to3,move);

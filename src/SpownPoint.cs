@@ -97,7 +97,7 @@ public class SpownPoint : MapManager {
 				
 				// Runable components are run instead of enabled, and the null check skips
 				// components destroyed since Start.
-				if(script is Runable)
+				if(script is Runable && script!=null)
 				{
 					((Runable)script).run();
 				}

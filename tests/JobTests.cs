@@ -90,6 +90,7 @@ public class JobTests {
 		Assert.Equal (0, hero.transform.position.x);
 		Play.Until (() => !hero.pause, 300);
 		Assert.True (Play.Gui.showMove);
+		Assert.True (Play.Shows ("Label (103, 0, 768, 768) RGBA(1.00, 1.00, 1.00, 1.00) move-hint"));
 		Assert.False (Play.Shows ("RGBA(1.00, 1.00, 1.00, 1.00) white"));
 		Input.SetAxis ("Horizontal", 0);
 		Engine.Frames (100);
@@ -103,7 +104,7 @@ public class JobTests {
 		GameObject guard = Play.Find ("Guard");
 		Play.Aim (guard);
 		Engine.Frame ();
-		Assert.Equal (guard.transform.position, Play.Find ("AimDot").transform.position);
+		Assert.Equal (guard.collider.bounds.center, Play.Find ("AimDot").transform.position);
 		Input.SetButton ("Fire1", true);
 		Play.Until (() => Play.Find ("Bullet(Clone)") != null, 40);
 		Input.SetButton ("Fire1", false);
@@ -151,11 +152,15 @@ public class JobTests {
 		}
 		Assert.True (far < -23.5f);
 		Play.Until (() => guard.transform.position.x > -22.5f, 800);
-		Assert.Equal (1, guard.transform.position.y, 1);
+		Assert.Equal (0, guard.transform.position.y, 1);
+		Assert.Equal (-0.1f, guard.rigidbody.velocity.y, 3);
 		Assert.True (guard.animation.IsPlaying ("walk"));
+		Assert.Contains ("walk", guard.audio.playing);
 		Assert.True (Play.Find ("Gasser").transform.position.x < -35.5f);
-		Assert.NotEqual (0, Play.Find ("Shooter").transform.eulerAngles.y, 0);
-		Assert.True (Play.Shows (" question"));
+		GameObject shooter = Play.Find ("Shooter");
+		Assert.NotEqual (0, shooter.transform.eulerAngles.y, 0);
+		Vector3 onScreen = Camera.main.WorldToScreenPoint (shooter.transform.position);
+		Assert.True (Play.Shows (new Rect (onScreen.x, Screen.height - onScreen.y, 32, 32) + " RGBA(1.00, 1.00, 1.00, 1.00) question"));
 	}
 
 	[Fact]
@@ -282,6 +287,17 @@ public class JobTests {
 		Play.Until (() => Play.Find ("Bullet(Clone)") != null, 600);
 		Play.Until (() => hero.demoPos == 6, 2000);
 		Assert.True (hero.transform.position.x < -57);
+
+		// An enemy removed inside the finder leaves the aim on the one that entered before it.
+		Play.Load ("level", true);
+		Transform player = Play.Find ("Hero").transform;
+		player.position = new Vector3 (-18, 1, 0);
+		Engine.Frame ();
+		player.position = new Vector3 (-21, 1, 0);
+		Engine.Frame ();
+		Object.Destroy (Play.Find ("Shooter"));
+		Engine.Frames (2);
+		Assert.Equal (Play.Find ("Guard").collider.bounds.center, Play.Find ("AimDot").transform.position);
 	}
 
 	[Fact]
@@ -298,6 +314,6 @@ public class JobTests {
 		Assert.Contains ("icon 1.png at (-50.00, 1.00, 0.00)", icons);
 		Assert.Contains ("icon boss.png at (-72.00, 2.00, 0.00)", icons);
 		Assert.Contains ("icon note.png at (-20.00, 1.00, 4.00)", icons);
-		Assert.Contains ("icon find_player.png at (-28.00, 2.00, 6.00)", icons);
+		Assert.Contains ("icon find_player.png at (-28.00, 1.00, 4.00)", icons);
 	}
 }

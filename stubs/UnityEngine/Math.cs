@@ -287,6 +287,7 @@ namespace UnityEngine {
 		public static float Acos (float f) { return (float)Math.Acos (f); }
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp (value, 0, 1); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 	}
 
 	// Seeded, so a run of the start repeats itself.
