@@ -44,7 +44,7 @@ public class AIGasAttack : AI {
             audio.Stop();
             animation.Play("attack");
             
-			GameObject bullet=(GameObject)Instantiate(spawnPrefap, transform.position, transform.rotation);
+			Instantiate(spawnPrefap, transform.position, transform.rotation);
 		}
 	}
 

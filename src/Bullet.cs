@@ -6,7 +6,7 @@ public class Bullet : MonoBehaviour {
 	void OnCollisionEnter(Collision collision)
 	{
 		
-		 ParticleEmitter particle= (ParticleEmitter)Instantiate (spawnPrefap, transform.position, Quaternion.identity);
+		 Instantiate (spawnPrefap, transform.position, Quaternion.identity);
 		
 		// The bullet is removed on its first collision, after spawning the effect.
 		Destroy (gameObject);

@@ -70,9 +70,7 @@ public class FireScript : MonoBehaviour {
 				lastShoot = Time.time;
 				transform.LookAt (enemy.transform.position);		
 				
-				Quaternion rotation=transform.rotation;
-				
-				Rigidbody newrb  = (Rigidbody) Instantiate (spawnPrefap, transform.position, rotation);
+				Rigidbody newrb  = (Rigidbody) Instantiate (spawnPrefap, transform.position, transform.rotation);
 				newrb.velocity=newrb.transform.TransformDirection(new Vector3(0,0,projectileSpeed));
 				
 			
@@ -106,7 +104,6 @@ public class FireScript : MonoBehaviour {
 		// If this ray hits nothing, neither the dot nor firing is updated this frame.
 		Ray ray = Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit;
-		hit = new RaycastHit ();
 		
 		
 
@@ -137,9 +134,7 @@ public class FireScript : MonoBehaviour {
 				lastShoot = Time.time;
 				transform.LookAt (hit.point);
 				
-				Quaternion rotation=transform.rotation;
-				
-				Rigidbody newrb  = (Rigidbody) Instantiate (spawnPrefap, transform.position, rotation);
+				Rigidbody newrb  = (Rigidbody) Instantiate (spawnPrefap, transform.position, transform.rotation);
 				newrb.velocity=newrb.transform.TransformDirection(new Vector3(0,0,projectileSpeed));
 				
 			

@@ -30,8 +30,7 @@ public class GasCloud : MonoBehaviour {
 
 		if (collision.gameObject.tag == "Player")
 		{	
-			PlayerGUI agui=collision.gameObject.GetComponent<PlayerGUI>();
-			gui=agui;
+			gui=collision.gameObject.GetComponent<PlayerGUI>();
             
 			
 		}

@@ -202,17 +202,6 @@ public class MausAndMove : MonoBehaviour {
                 float lockyaw = transform.eulerAngles.y;
 
                
-                // This angle is computed again inside animate; the local value here is not used
-                // further.
-                float angle = walkyaw - lockyaw + 90;
-                if (angle < 0.0f)
-                {
-                    angle = 360.0f + angle;
-                }
-                else if (angle > 360.0f)
-                {
-                    angle -= 360.0f;
-                }
                 if (!isJumping)
                 {
                     // The magnitude includes the vertical speed already scaled by deltaTime, so
@@ -306,7 +295,7 @@ public class MausAndMove : MonoBehaviour {
 
                 /////
                 Ray camRay = Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
-                RaycastHit hitData = new RaycastHit();
+                RaycastHit hitData;
                 // When the mouse ray hits nothing, lockat keeps its last value, so the player goes
                 // on facing the last aimed point.
                 if (Physics.Raycast(camRay, out hitData))
@@ -321,15 +310,6 @@ public class MausAndMove : MonoBehaviour {
                 float lockyaw = transform.eulerAngles.y;
 
                
-                float angle = walkyaw - lockyaw + 90;
-                if (angle < 0.0f)
-                {
-                    angle = 360.0f + angle;
-                }
-                else if (angle > 360.0f)
-                {
-                    angle -= 360.0f;
-                }
                 if (!isJumping)
                 {
                     if (moveDirection.magnitude < 0.01)

@@ -120,7 +120,7 @@ public class StakeSpownpoint : MonoBehaviour,Observer,ResetAble,Runable,SoundObs
 		
 		Vector3 position=new Vector3(transform.position.x+offset.x,transform.position.y,transform.position.z+offset.y);
         GameObject go=(GameObject)Instantiate(spawnPrefap,position, Quaternion.identity);
-		Stake stake=(Stake)go.GetComponent<Stake>();
+		Stake stake=go.GetComponent<Stake>();
 		stake.ignoreCollider=new Collider[walls.Length];
 		
 		for(int i=0;i<walls.Length;i++){
