@@ -40,10 +40,10 @@ public class Coin : MonoBehaviour{
     }
     public void makeInvisible()
     {
-        Renderer[] renderer = gameObject.GetComponentsInChildren<Renderer>();
-        foreach (Renderer woow in renderer)
+        Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
+        foreach (Renderer rend in renderers)
         {
-            woow.enabled = false;
+            rend.enabled = false;
         }
     }
 
