@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Health: MonoBehaviour {
-    public Vector3 rotation = new Vector3(0, 1, 0);
+    public Vector3 rotation = Vector3.up;
     public int rotationSpeed= 100;
     public int healthPoints = 3;
     public AudioClip sound;

@@ -7,7 +7,7 @@ public class Stake : MonoBehaviour {
 	public Collider[] ignoreCollider;
 	[HideInInspector]
 	public bool killed=false;
-    public Vector3 myvelocity = new Vector3(0,0,0);
+    public Vector3 myvelocity = Vector3.zero;
     public float fadeOutTime = 2.0f;
 
 	// Update is called once per frame
