@@ -1,4 +1,4 @@
-// The rules that the jobs rest on, related cases grouped.
+// The rules that the game rests on, related cases grouped.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

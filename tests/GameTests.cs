@@ -1,8 +1,8 @@
-// One test a job of ../shared/JOBS.md, played from the start's scenes.
+// What the game does, one test each, played from the start's scenes.
 using UnityEngine;
 using Xunit;
 
-public class JobTests {
+public class GameTests {
 
 	[Fact]
 	public void MenuButtonHoversAndLoadsTheIntro () {
