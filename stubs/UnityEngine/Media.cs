@@ -8,7 +8,6 @@ namespace UnityEngine {
 	// A simple perspective camera.
 	public class Camera : Behaviour {
 		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f;
 
 		public static Camera main {
 			get {
